@@ -21,9 +21,8 @@ public class SphereScript : MonoBehaviour {
 
     void FixedUpdate()
     {
-        // VelocityChange adds vx and vy straight to the velocity each physics step, ignoring mass,
-        // so speed keeps building in one direction until a bounce flips the sign.
-        rb.AddForce(new Vector3(vx, vy, 0), ForceMode.VelocityChange);
+        // The orb moves at vx and vy, so a bounce that flips their sign turns it back.
+        rb.velocity = new Vector3(vx, vy, 0);
 
         // The direction check flips only an orb moving outward, so it does not flip back and forth
         // while still past the edge.

@@ -94,12 +94,8 @@ public class Transform {
 	public Vector3 position;
 }
 
-public enum ForceMode { VelocityChange }
-
 public class Rigidbody : Component {
 	public Vector3 velocity;
-
-	public void AddForce(Vector3 force, ForceMode mode) { velocity = velocity + force; }
 }
 
 public class LineRenderer : Component {

@@ -48,16 +48,15 @@ public class JobTests
 		orb.SendMessage("FixedUpdate");
 		var push = body.velocity;
 		orb.SendMessage("FixedUpdate");
-		Assert.Equal(push + push, body.velocity);
+		Assert.Equal(push, body.velocity);
 		foreach (var edge in new[] { -25f, 25f, -25f })
 		{
 			orb.transform.position = new Vector3(edge, edge, 0);
 			orb.SendMessage("FixedUpdate");
 			for (int i = 0; i < 2; i++)
 			{
-				var last = body.velocity;
 				orb.SendMessage("FixedUpdate");
-				Assert.True((body.velocity.x - last.x) * edge < 0 && (body.velocity.y - last.y) * edge < 0);
+				Assert.True(body.velocity.x * edge < 0 && body.velocity.y * edge < 0);
 			}
 		}
 	}
