@@ -84,8 +84,8 @@ public class SphereScript : MonoBehaviour {
             {
                 // Lines are keyed by the other orb's instance ID and added only when none exists,
                 // so each ID appears at most once.
-                var Line = lines.SingleOrDefault(i => i.ID == other.gameObject.GetInstanceID());
-                if (Line == null)
+                var line = lines.SingleOrDefault(i => i.ID == other.gameObject.GetInstanceID());
+                if (line == null)
                 {
                     var _Line = new Line();
                     _Line.src = this.gameObject.transform.position;
@@ -96,9 +96,9 @@ public class SphereScript : MonoBehaviour {
                 }
                 else
                 {
-                    Line.src = this.gameObject.transform.position;
-                    Line.dest = other.gameObject.transform.position;
-                    Line.ret = this.gameObject.transform.position;
+                    line.src = this.gameObject.transform.position;
+                    line.dest = other.gameObject.transform.position;
+                    line.ret = this.gameObject.transform.position;
                     lineRenderer.SetVertexCount(0);
                 }
             }
@@ -110,12 +110,12 @@ public class SphereScript : MonoBehaviour {
     {
         if (other.gameObject.CompareTag("SphereOrb"))
         {
-            var Line = lines.SingleOrDefault(i => i.ID == other.gameObject.GetInstanceID());
-            if(Line!=null)
+            var line = lines.SingleOrDefault(i => i.ID == other.gameObject.GetInstanceID());
+            if(line!=null)
             {
-                Line.src = Vector3.zero;
-                Line.dest = Vector3.zero;
-                Line.ret = Vector3.zero;
+                line.src = Vector3.zero;
+                line.dest = Vector3.zero;
+                line.ret = Vector3.zero;
             }
             // Drops this orb's line once the two no longer overlap.
             lines.RemoveAll(i => i.ID == other.gameObject.GetInstanceID());
